@@ -1,0 +1,48 @@
+namespace free.admin
+{
+	using System;
+	using System.Drawing;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	public class head : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.WebControls.Image Image1;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			try
+			{
+				if(Session["free_admin"].ToString()==""||Session["free_quanxian"].ToString()=="")
+				Response.Redirect("../admin/default.aspx");
+				
+			}
+			catch
+			{
+				Response.Redirect("../admin/denglu.aspx");
+			}
+			
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
