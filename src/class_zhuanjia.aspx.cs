@@ -111,9 +111,9 @@ namespace free
 			//重写
 			tishi.Text="";
 			xingming.Text="";
-			xingbie.Items[0].Selected = true;
-			zhicheng.Items[0].Selected = true;
-			xueli.Items[0].Selected = true;
+			xingbie.SelectedIndex = 0;
+			zhicheng.SelectedIndex = 0;
+			xueli.SelectedIndex = 0;
 			jianli.Text="";
 			email.Text="";
 		}
