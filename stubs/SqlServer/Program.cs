@@ -77,7 +77,6 @@ class Program
                             case 0x10: Login(w); break;
                             case 0x01: Run(w, db, Encoding.Unicode.GetString(message, (int)BitConverter.ToUInt32(message, 0), message.Length - (int)BitConverter.ToUInt32(message, 0)), null, false); break;
                             case 0x03: Rpc(w, db, message); break;
-                            case 0x06: Done(w, 0xFD, 0x20, 0, 0); break;
                             default: throw new InvalidDataException("packet type " + type);
                         }
                     }

@@ -161,16 +161,21 @@ public class StudentTests(Site site)
     }
 
     [Fact]
-    public void Profile_can_be_viewed_and_edited()
+    public void Profile_shows_what_the_student_registered()
     {
         string name = Site.Unique("资料");
-        var student = Site.Register(name);
-        var view = student.Get("class_chakanziliao.aspx");
+        var view = Site.Register(name).Get("class_chakanziliao.aspx");
         Assert.Equal(name, Span(view, "Label1"));
         Assert.Equal("女", Span(view, "Label2"));
         Assert.Equal(new DateTime(1990, 5, 12), DateTime.Parse(Span(view, "Label4"), China));
+        Assert.Equal("上海", Span(view, "Label5"));
         Assert.Equal("北京路1号", Span(view, "Label9"));
+    }
 
+    [Fact]
+    public void Profile_edit_loads_and_saves_the_values()
+    {
+        var student = Site.Register(Site.Unique("改资料"));
         var edit = student.Get("ziliaogenggai.aspx");
         Assert.Matches("value=\"北京路1号\"[^>]*name=\"TextBox9\"", edit.Body);
         string birthday = Regex.Match(edit.Body, "value=\"([^\"]*)\"[^>]*name=\"TextBox4\"").Groups[1].Value;
@@ -178,7 +183,7 @@ public class StudentTests(Site site)
         var saved = student.Post("ziliaogenggai.aspx", ("RadioButtonList1", "男"), ("TextBox3", "220202"), ("TextBox4", "1991/3/4"), ("TextBox5", "广州"),
             ("TextBox6", "666"), ("TextBox7", "20002"), ("TextBox8", "new@x.cn"), ("TextBox9", "新地址"), ("Button1", "保存"));
         Assert.Equal("资料更改成功", Span(saved, "tishi"));
-        view = student.Get("class_chakanziliao.aspx");
+        var view = student.Get("class_chakanziliao.aspx");
         Assert.Equal("男", Span(view, "Label2"));
         Assert.Equal(new DateTime(1991, 3, 4), DateTime.Parse(Span(view, "Label4"), China));
         Assert.Equal("广州", Span(view, "Label5"));
