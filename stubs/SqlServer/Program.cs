@@ -75,7 +75,7 @@ class Program
                         {
                             case 0x12: PreLogin(w); break;
                             case 0x10: Login(w); break;
-                            case 0x01: Run(w, db, Encoding.Unicode.GetString(message, (int)BitConverter.ToUInt32(message, 0), message.Length - (int)BitConverter.ToUInt32(message, 0)), null, false); break;
+                            case 0x01: Run(w, db, Encoding.Unicode.GetString(message.AsSpan((int)BitConverter.ToUInt32(message, 0))), null, false); break;
                             case 0x03: Rpc(w, db, message); break;
                             default: throw new InvalidDataException("packet type " + type);
                         }
@@ -89,8 +89,7 @@ class Program
                     WriteMessage(stream, reply.ToArray());
                 }
             }
-            catch (EndOfStreamException) { }
-            catch (IOException) { }
+            catch (IOException) { } // the client went away
         }
     }
 
@@ -100,24 +99,13 @@ class Program
         byte[] header = new byte[8];
         while (true)
         {
-            ReadExactly(stream, header, 8);
+            stream.ReadExactly(header, 0, 8);
             type = header[0];
             int length = (header[2] << 8) | header[3];
             byte[] data = new byte[length - 8];
-            ReadExactly(stream, data, data.Length);
+            stream.ReadExactly(data, 0, data.Length);
             body.Write(data, 0, data.Length);
             if ((header[1] & 0x01) != 0) return body.ToArray();
-        }
-    }
-
-    static void ReadExactly(Stream stream, byte[] buffer, int count)
-    {
-        int read = 0;
-        while (read < count)
-        {
-            int n = stream.Read(buffer, read, count - read);
-            if (n == 0) throw new EndOfStreamException();
-            read += n;
         }
     }
 
