@@ -56,6 +56,7 @@ namespace free
 			if(mydata.Rows.Count>0)
 				{ 
 					//循环给其绑定数据进行显示的控件中
+					if(!this.IsPostBack)
 					for (int i=0;i<=mydata.Rows.Count-1;i++)	
                       this.mingcheng.Items.Add(mydata.Rows[i]["shuming"].ToString());      
 					//关闭数据库  

@@ -57,7 +57,7 @@ namespace free
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		 {
-		    if ( this.TextBox1.Text.Trim()=="") this.tishi.Text="新密码不能为空!";
+		    if ( this.TextBox2.Text.Trim()=="") this.tishi.Text="新密码不能为空!";
 		    else if(this.TextBox2.Text.Trim()!=this.TextBox3.Text.Trim())
 			this.tishi.Text="新密码不一致!";
 		else if (this.Page.IsValid)

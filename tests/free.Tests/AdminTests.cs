@@ -65,6 +65,7 @@ public class AdminTests(Site site)
         Assert.Contains("<option value=\"" + name + "\">", admin.Get("class_jchshch1.aspx").Body);
         var added = admin.Post("class_jchshch1.aspx", ("mingcheng", name), ("xuhao", "1"), ("neirong", "什么是网页"), ("Button2", "提交"));
         Assert.Contains("alert('问题录入成功！')", added.Body);
+        Assert.Single(Regex.Matches(added.Body, ">" + name + "</option>"));
         Assert.Contains("wenti_id=1'>什么是网页</a>", new Browser().Get("class_wenti.aspx?jiaocheng_id=" + id).Body);
     }
 

@@ -199,11 +199,13 @@ public class StudentTests(Site site)
         Site.Buy(student, id);
         site.Sql("UPDATE class_student_buybook SET sign='1' WHERE stu_name=$0", name);
         Page Change(string old, string first, string second) => student.Post("class_mimagenggai.aspx", ("TextBox1", old), ("TextBox2", first), ("TextBox3", second), ("Button1", "修改"));
-        Assert.Equal("新密码不能为空!", Span(Change("", "a", "a"), "tishi"));
+        Page Login(string password) => new Browser().Post("class_denglu.aspx", ("xingming", name), ("mima", password), ("Button1", "登录"));
+        Assert.Equal("新密码不能为空!", Span(Change("mima1", "", ""), "tishi"));
+        Assert.Equal("/class_study.aspx", Login("mima1").Location);
         Assert.Equal("新密码不一致!", Span(Change("mima1", "a", "b"), "tishi"));
         Assert.Equal("旧密码错误!", Span(Change("wrong", "new2", "new2"), "tishi"));
         Assert.Equal("密码修改成功!", Span(Change("mima1", "new2", "new2"), "tishi"));
-        Assert.Equal("/class_study.aspx", new Browser().Post("class_denglu.aspx", ("xingming", name), ("mima", "new2"), ("Button1", "登录")).Location);
-        Assert.Null(new Browser().Post("class_denglu.aspx", ("xingming", name), ("mima", "mima1"), ("Button1", "登录")).Location);
+        Assert.Equal("/class_study.aspx", Login("new2").Location);
+        Assert.Null(Login("mima1").Location);
     }
 }
