@@ -9,6 +9,16 @@ public class StudentTests(Site site)
 {
     static readonly System.Globalization.CultureInfo China = new("zh-CN");
     static string Span(Page page, string id) => Regex.Match(page.Body, "<span id=\"" + id + "\"[^>]*>(.*?)</span>").Groups[1].Value;
+    static Page Login(Browser browser, string name, string password) => browser.Post("class_denglu.aspx", ("xingming", name), ("mima", password), ("Button1", "登录"));
+
+    // Checks what class_chakanziliao.aspx shows of a student's profile.
+    static void AssertProfile(Page view, string sex, DateTime birthday, string city, string address)
+    {
+        Assert.Equal(sex, Span(view, "Label2"));
+        Assert.Equal(birthday, DateTime.Parse(Span(view, "Label4"), China));
+        Assert.Equal(city, Span(view, "Label5"));
+        Assert.Equal(address, Span(view, "Label9"));
+    }
 
     [Fact]
     public void Catalogue_lists_each_course_with_its_links()
@@ -105,11 +115,11 @@ public class StudentTests(Site site)
         string name = Site.Unique("登录者");
         Site.Buy(Site.Register(name), id);
         var browser = new Browser();
-        Assert.Contains("用户名或密码不能为空", browser.Post("class_denglu.aspx", ("xingming", name), ("mima", ""), ("Button1", "登录")).Body);
-        Assert.Contains("alert('对不起，您的用户名或密码有误！')", browser.Post("class_denglu.aspx", ("xingming", name), ("mima", "wrong"), ("Button1", "登录")).Body);
-        Assert.Contains("还未激活", browser.Post("class_denglu.aspx", ("xingming", name), ("mima", "mima1"), ("Button1", "登录")).Body);
+        Assert.Contains("用户名或密码不能为空", Login(browser, name, "").Body);
+        Assert.Contains("alert('对不起，您的用户名或密码有误！')", Login(browser, name, "wrong").Body);
+        Assert.Contains("还未激活", Login(browser, name, "mima1").Body);
         site.Sql("UPDATE class_student_buybook SET sign='1' WHERE stu_name=$0", name);
-        Assert.Equal("/class_study.aspx", browser.Post("class_denglu.aspx", ("xingming", name), ("mima", "mima1"), ("Button1", "登录")).Location);
+        Assert.Equal("/class_study.aspx", Login(browser, name, "mima1").Location);
         Assert.Contains(name, browser.Get("class_study.aspx").Body);
     }
 
@@ -166,10 +176,7 @@ public class StudentTests(Site site)
         string name = Site.Unique("资料");
         var view = Site.Register(name).Get("class_chakanziliao.aspx");
         Assert.Equal(name, Span(view, "Label1"));
-        Assert.Equal("女", Span(view, "Label2"));
-        Assert.Equal(new DateTime(1990, 5, 12), DateTime.Parse(Span(view, "Label4"), China));
-        Assert.Equal("上海", Span(view, "Label5"));
-        Assert.Equal("北京路1号", Span(view, "Label9"));
+        AssertProfile(view, "女", new DateTime(1990, 5, 12), "上海", "北京路1号");
     }
 
     [Fact]
@@ -183,11 +190,7 @@ public class StudentTests(Site site)
         var saved = student.Post("ziliaogenggai.aspx", ("RadioButtonList1", "男"), ("TextBox3", "220202"), ("TextBox4", "1991/3/4"), ("TextBox5", "广州"),
             ("TextBox6", "666"), ("TextBox7", "20002"), ("TextBox8", "new@x.cn"), ("TextBox9", "新地址"), ("Button1", "保存"));
         Assert.Equal("资料更改成功", Span(saved, "tishi"));
-        var view = student.Get("class_chakanziliao.aspx");
-        Assert.Equal("男", Span(view, "Label2"));
-        Assert.Equal(new DateTime(1991, 3, 4), DateTime.Parse(Span(view, "Label4"), China));
-        Assert.Equal("广州", Span(view, "Label5"));
-        Assert.Equal("新地址", Span(view, "Label9"));
+        AssertProfile(student.Get("class_chakanziliao.aspx"), "男", new DateTime(1991, 3, 4), "广州", "新地址");
     }
 
     [Fact]
@@ -199,13 +202,12 @@ public class StudentTests(Site site)
         Site.Buy(student, id);
         site.Sql("UPDATE class_student_buybook SET sign='1' WHERE stu_name=$0", name);
         Page Change(string old, string first, string second) => student.Post("class_mimagenggai.aspx", ("TextBox1", old), ("TextBox2", first), ("TextBox3", second), ("Button1", "修改"));
-        Page Login(string password) => new Browser().Post("class_denglu.aspx", ("xingming", name), ("mima", password), ("Button1", "登录"));
         Assert.Equal("新密码不能为空!", Span(Change("mima1", "", ""), "tishi"));
-        Assert.Equal("/class_study.aspx", Login("mima1").Location);
+        Assert.Equal("/class_study.aspx", Login(new Browser(), name, "mima1").Location);
         Assert.Equal("新密码不一致!", Span(Change("mima1", "a", "b"), "tishi"));
         Assert.Equal("旧密码错误!", Span(Change("wrong", "new2", "new2"), "tishi"));
         Assert.Equal("密码修改成功!", Span(Change("mima1", "new2", "new2"), "tishi"));
-        Assert.Equal("/class_study.aspx", Login("new2").Location);
-        Assert.Null(Login("mima1").Location);
+        Assert.Equal("/class_study.aspx", Login(new Browser(), name, "new2").Location);
+        Assert.Null(Login(new Browser(), name, "mima1").Location);
     }
 }
