@@ -178,6 +178,7 @@ namespace free
 					// 将购物车页面与DataGRID连接在一起
 					ShopCart_binding(ShopingCart, this.CartView) ;
 			}
+			myconn.Close();
 				
 		}
 

@@ -32,7 +32,8 @@ namespace free
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			name.Text=Request.Cookies["free_xueyuan"].Value.ToString();
+			try{name.Text=Request.Cookies["free_xueyuan"].Value.ToString();}
+			catch{Response.Redirect("class_error.aspx");}
 			 string mysql="SELECT  * FROM class_student_information where stu_name=@stu_name " ;
 			myconn=new SqlConnection(Session["str_connection"].ToString());
 			myconn.Open();

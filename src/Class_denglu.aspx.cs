@@ -79,6 +79,7 @@ namespace free
 				 t=new System.Data.DataTable();
 				 myda.Fill(t);
 				 t.TableName="shu";
+				 myconn.Close();
 				 
 				 for(int m=0;m<=t.Rows.Count-1;m++)
 				 {

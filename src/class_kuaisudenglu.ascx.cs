@@ -69,6 +69,7 @@ namespace free
 				//用匹配器来填充数
 				myadapter2.Fill(mydata2);
 				mydata2.TableName="shu";
+				myconn.Close();
 				for( int k=0;k<=mydata2.Rows.Count-1;k++)
 						     {if (mydata2.Rows[k]["sign"].ToString()=="1")
 						         { //写入Cookie（保存登录状态）

@@ -27,7 +27,8 @@ namespace free
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			//在此处放置初始化页的用户代码
-			name.Text=Request.Cookies["free_xueyuan"].Value.ToString();
+			try{name.Text=Request.Cookies["free_xueyuan"].Value.ToString();}
+			catch{Response.Redirect("class_error.aspx");}
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -71,7 +72,7 @@ namespace free
 			 mycomm.Parameters.Add(new SqlParameter("@stu_name",Request.Cookies["free_xueyuan"].Value.ToString()));
 			 SqlDataReader myreader=mycomm.ExecuteReader();
 			myreader.Read();
-		if (this.TextBox1.Text.Trim()==myreader["stu_password"].ToString().Trim())
+		if (myreader.HasRows && this.TextBox1.Text.Trim()==myreader["stu_password"].ToString().Trim())
 			{    //定义SQL语句           
 				 myreader.Close();
 				 str="update class_student_information set stu_password=@stu_password where stu_name=@stu_name";

@@ -4,11 +4,11 @@
 <body>
 <form id="Form1" method="post" runat="server">
 	<h2><%= Session["shuming"] %></h2>
-	<h3><%= Session["wenti"] %></h3>
+	<h3><%: Session["wenti"] %></h3>
 	<table id="wenti" runat="server" width="100%"></table>
 	<p>
-	<% if (Session["shge"].ToString() != "") { %><a href="class_neirong.aspx?jiaocheng_id=<%= Server.UrlEncode(Request.Params["jiaocheng_id"]) %>&amp;wenti_id=<%= Session["shge"] %>">上一节：<%= Session["proer"] %></a><% } %>&nbsp;
-	<% if (Session["xiage"].ToString() != "") { %><a href="class_neirong.aspx?jiaocheng_id=<%= Server.UrlEncode(Request.Params["jiaocheng_id"]) %>&amp;wenti_id=<%= Session["xiage"] %>">下一节：<%= Session["next"] %></a><% } %>
+	<% if (Session["shge"].ToString() != "") { %><a href="class_neirong.aspx?jiaocheng_id=<%= Server.UrlEncode(Request.Params["jiaocheng_id"]) %>&amp;wenti_id=<%= Session["shge"] %>">上一节：<%: Session["proer"] %></a><% } %>&nbsp;
+	<% if (Session["xiage"].ToString() != "") { %><a href="class_neirong.aspx?jiaocheng_id=<%= Server.UrlEncode(Request.Params["jiaocheng_id"]) %>&amp;wenti_id=<%= Session["xiage"] %>">下一节：<%: Session["next"] %></a><% } %>
 	</p>
 	<p><a href="class_wenti.aspx?jiaocheng_id=<%= Server.UrlEncode(Request.Params["jiaocheng_id"]) %>">返回目录</a></p>
 </form>

@@ -121,6 +121,7 @@ namespace free
 			      else {wrong.Text="输入有误，请重试！";}
 			         mycon.Close(); }
 			  
+			 myreader.Close(); mycon.Close();
 			 }
 		}
 

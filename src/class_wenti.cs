@@ -52,7 +52,7 @@ namespace free
 
 					td = new HtmlTableCell();
 
-					td.Controls.Add( new LiteralControl("<a href='class_neirong.aspx?jiaocheng_id="+  base.Request.Params["jiaocheng_id"]+"&amp;wenti_id="+ mydatatable.Rows[i]["id"].ToString()+"'>"+mydatatable.Rows[i]["neirong"].ToString()+"</a>"));
+					td.Controls.Add( new LiteralControl("<a href='class_neirong.aspx?jiaocheng_id="+  Server.UrlEncode(base.Request.Params["jiaocheng_id"])+"&amp;wenti_id="+ mydatatable.Rows[i]["id"].ToString()+"'>"+Server.HtmlEncode(mydatatable.Rows[i]["neirong"].ToString())+"</a>"));
 
 					tr.Cells.Add(td);
 

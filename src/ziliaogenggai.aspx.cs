@@ -32,7 +32,8 @@
         private void Page_Load(object sender, System.EventArgs e)
         {
             // 在此处放置用户代码以初始化页面
-            name.Text = Request.Cookies["free_xueyuan"].Value.ToString();//替换其他网站请用Session读取
+            try { name.Text = Request.Cookies["free_xueyuan"].Value.ToString(); }//替换其他网站请用Session读取
+            catch { Response.Redirect("class_error.aspx"); }
 
 
             string sql = "SELECT  * FROM class_student_information where stu_name=@stu_name ";
@@ -102,6 +103,8 @@
         private void Button1_Click(object sender, System.EventArgs e)
         {
             myconn.Open();
+            try
+            {
             string sql;
 
             sql = "update class_student_information set stu_email=@stu_email,stu_sex=@stu_sex,stu_phone=@stu_phone," +
@@ -127,7 +130,11 @@
                 tishi.Text = "输入有误，请重试！";
             }
 
+            }
+            finally
+            {
             myconn.Close();
+            }
         }
     }
 }

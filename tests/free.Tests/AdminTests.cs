@@ -63,10 +63,12 @@ public class AdminTests(Site site)
         string name = Site.Unique("问题课");
         string id = site.AddCourse(admin, name);
         Assert.Contains("<option value=\"" + name + "\">", admin.Get("class_jchshch1.aspx").Body);
-        var added = admin.Post("class_jchshch1.aspx", ("mingcheng", name), ("xuhao", "1"), ("neirong", "什么是网页"), ("Button2", "提交"));
+        var added = admin.Post("class_jchshch1.aspx", ("mingcheng", name), ("xuhao", "1"), ("neirong", "&nbsp;和空格有什么不同"), ("Button2", "提交"));
         Assert.Contains("alert('问题录入成功！')", added.Body);
         Assert.Single(Regex.Matches(added.Body, ">" + name + "</option>"));
-        Assert.Contains("wenti_id=1'>什么是网页</a>", new Browser().Get("class_wenti.aspx?jiaocheng_id=" + id).Body);
+        // the question's text is shown as it was typed, not read as markup
+        Assert.Contains("wenti_id=1'>&nbsp;和空格有什么不同</a>", new Browser().Get("class_wenti.aspx?jiaocheng_id=" + id).Body);
+        Assert.Contains("<h3>&nbsp;和空格有什么不同</h3>", new Browser().Get("class_neirong.aspx?jiaocheng_id=" + id + "&wenti_id=1").Body);
     }
 
     [Fact]

@@ -173,6 +173,7 @@ public class StudentTests(Site site)
     [Fact]
     public void Profile_shows_what_the_student_registered()
     {
+        Assert.Equal("/class_error.aspx", new Browser().Get("class_chakanziliao.aspx").Location);
         string name = Site.Unique("资料");
         var view = Site.Register(name).Get("class_chakanziliao.aspx");
         Assert.Equal(name, Span(view, "Label1"));
@@ -182,6 +183,7 @@ public class StudentTests(Site site)
     [Fact]
     public void Profile_edit_loads_and_saves_the_values()
     {
+        Assert.Equal("/class_error.aspx", new Browser().Get("ziliaogenggai.aspx").Location);
         var student = Site.Register(Site.Unique("改资料"));
         var edit = student.Get("ziliaogenggai.aspx");
         Assert.Matches("value=\"北京路1号\"[^>]*name=\"TextBox9\"", edit.Body);
@@ -196,6 +198,7 @@ public class StudentTests(Site site)
     [Fact]
     public void Password_change_checks_old_and_new_passwords()
     {
+        Assert.Equal("/class_error.aspx", new Browser().Get("class_mimagenggai.aspx").Location);
         string id = site.AddCourse(site.Admin(), Site.Unique("密码"));
         string name = Site.Unique("改密者");
         var student = Site.Register(name);
