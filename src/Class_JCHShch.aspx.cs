@@ -123,6 +123,7 @@ namespace free
 			
 			string mysql="Insert into class_jiaocheng(shuming,zhuanjia_xingming,shichang,xuefei,jieshao) values(@shuming,@zhuanjia_xingming,@shichang,@xuefei,@jieshao)";
 			myconn.Open();
+			try{
 			mycomm =new SqlCommand(mysql,myconn);
 			mycomm.Parameters.Add(new SqlParameter("@shuming",mingcheng.Text.Trim()));
 			mycomm.Parameters.Add(new SqlParameter("@zhuanjia_xingming",zhuanjia.SelectedValue.Trim()));
@@ -142,6 +143,7 @@ namespace free
 				myconn.Close();
 
 			}
+			}finally{myconn.Close();}
 		}
 
 		private void Button4_Click(object sender, System.EventArgs e)

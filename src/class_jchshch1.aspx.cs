@@ -128,6 +128,7 @@ namespace free
 		  {	str="Insert into class_wenti(jiaocheng_id,id,neirong) values(@jiaocheng_id,@id,@neirong)";  
 			//打开数据
 			myconn.Open();
+			try{
 			//执行sql语句
 			mycomm=new SqlCommand(str,myconn);
 			mycomm.Parameters.Add(new SqlParameter("@jiaocheng_id",num));
@@ -146,6 +147,7 @@ namespace free
 				 //数据库操作后进行关闭
 				 myconn.Close();
 			   }
+			}finally{myconn.Close();}
 				bb=false;}
 		    }
 	}

@@ -137,11 +137,14 @@ namespace free
 				if (jj==true)  
 				{//格式为filename=文件名    path=全物理路径
 				filename=Path.GetFileName(tupian.PostedFile.FileName);
+				if (Array.IndexOf(new string[]{".jpg",".jpeg",".gif",".png",".bmp"},Path.GetExtension(filename).ToLower())<0)
+				{Response.Write("<script>alert('只能上传图片文件！')</script>"); return;}
 				 path=this.Server.MapPath("网上课堂/"+ mingcheng.SelectedValue.Trim()+ "//");
 					 if( Directory.Exists(path)==false)
 				       {//创建该文件夹
 						Directory.CreateDirectory(path);}
 				//保存上传的照片
+				if (File.Exists(Path.Combine(path,filename))) filename=DateTime.Now.ToString("yyyyMMddHHmmssfff")+filename;
 				tupian.PostedFile.SaveAs(Path.Combine(path,filename));
 				path="网上课堂/"+ mingcheng.SelectedValue.Trim()+ "/" + filename;
 				}
@@ -150,6 +153,7 @@ namespace free
 		   {str="Insert into class_zhijie(shuming_id,wenti_id,neirong,tupian) values(@shuming_id,@wenti_id,@neirong,@tupian)";   
 			//打开数据
 			myconn.Open();
+			try{
 			//执行sql语句
 			mycomm=new SqlCommand(str,myconn);
 			mycomm.Parameters.Add(new SqlParameter("@shuming_id",num));
@@ -169,6 +173,7 @@ namespace free
 				 //数据库操作后进行关闭
 				 myconn.Close();
 			   }
+			}finally{myconn.Close();}
 		bb=false;
 		   }
 		}

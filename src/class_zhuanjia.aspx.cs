@@ -104,6 +104,7 @@ namespace free
                         tishi.Text = "操作有误";
                 }
             }
+            myconn.Close();
 		}
 
 		private void Button1_Click(object sender, System.EventArgs e)

@@ -100,6 +100,7 @@ namespace MibeRo
 				Response.Write("<script>alert('您无权使用！！')</script>");
 				
 			}
+			finally{myconn.Close();}
 
 			}
 		}

@@ -92,6 +92,7 @@ namespace free.admin {
 				Response.Write("<script>alert('您无权使用！！')</script>");
 				
 			}
+			finally{myconn.Close();}
 
 			}
 

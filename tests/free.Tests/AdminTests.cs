@@ -81,6 +81,9 @@ public class AdminTests(Site site)
         var withPicture = admin.Post("class_jchshch2.aspx", ("tupian", "tu.png", picture), ("mingcheng", name), ("xuhao", "1"), ("neirong", "有图的内容"), ("Button4", "提交"));
         Assert.Contains("alert('内容录入成功！')", withPicture.Body);
         admin.Post("class_jchshch2.aspx", ("tupian", "", new byte[0]), ("mingcheng", name), ("xuhao", "1"), ("neirong", "没有图的内容"), ("Button4", "提交"));
+        Assert.Contains("alert('只能上传图片文件！')", admin.Post("class_jchshch2.aspx", ("tupian", "讲义.doc", picture), ("mingcheng", name), ("xuhao", "1"), ("neirong", "讲义"), ("Button4", "提交")).Body);
+        // another lesson's picture of the same name leaves this one as it was
+        admin.Post("class_jchshch2.aspx", ("tupian", "tu.png", new byte[] { 0x89, 0x50, 9 }), ("mingcheng", name), ("xuhao", "2"), ("neirong", "第二课的图"), ("Button4", "提交"));
         string lesson = new Browser().Get("class_neirong.aspx?jiaocheng_id=" + id + "&wenti_id=1").Body;
         Assert.Contains("有图的内容", lesson);
         Assert.Contains("没有图的内容", lesson);
