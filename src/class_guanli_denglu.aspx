@@ -1,4 +1,4 @@
-<%@ Page language="c#" Codebehind="MibeRo/strong_left.ascx.cs" AutoEventWireup="false" Inherits="MibeRo.class_guanli_denglu" %>
+<%@ Page language="c#" Codebehind="MibeRo/class_guanli_denglu.aspx.cs" AutoEventWireup="false" Inherits="MibeRo.class_guanli_denglu" %>
 <html>
 <head><meta charset="utf-8"><title>管理登录</title></head>
 <body>
