@@ -112,19 +112,19 @@ namespace free
 			 mycomm=new SqlCommand(str,myconn);
 			 mycomm.Parameters.Add(new SqlParameter("@shuming",this.mingcheng.SelectedValue.Trim()));
 		     Int32 num=0;
-			 bool bb=false;
+			 bool found=false;
 		     //如果有返回结果
 			 if (mycomm.ExecuteScalar()!=null)
 			    {//出入新数据前先关闭数据库
 				 num=Convert.ToInt32(mycomm.ExecuteScalar().ToString());
 			     myconn.Close();
-				 bb=true;}
+				 found=true;}
 		     else
 			    {this.tishi.Text="";
 			     //数据操作后关闭
 			     myconn.Close();
 			    }//定义SQL操作语句
-		if (bb==true)
+		if (found==true)
 		  {	str="Insert into class_wenti(jiaocheng_id,id,neirong) values(@jiaocheng_id,@id,@neirong)";  
 			//打开数据
 			myconn.Open();
@@ -148,7 +148,7 @@ namespace free
 				 myconn.Close();
 			   }
 			}finally{myconn.Close();}
-				bb=false;}
+				found=false;}
 		    }
 	}
 }

@@ -13,7 +13,7 @@
 		<tr><td>图片：</td><td><input id="tupian" type="file" runat="server"></td></tr>
 		<tr><td colspan="2"><input id="Button4" type="submit" value="提交" runat="server"> <asp:Label id="tishi" runat="server" ForeColor="Red"></asp:Label></td></tr>
 	</table>
-	<p><asp:Button id="Button1" runat="server" Text="录入问题"></asp:Button> <asp:Button id="heihei" runat="server" Text="录入内容"></asp:Button> <asp:Button id="Button2" runat="server" Text="返回管理"></asp:Button></p>
+	<p><asp:Button id="Button1" runat="server" Text="录入问题"></asp:Button> <asp:Button id="luruneirong" runat="server" Text="录入内容"></asp:Button> <asp:Button id="Button2" runat="server" Text="返回管理"></asp:Button></p>
 </form>
 </body>
 </html>

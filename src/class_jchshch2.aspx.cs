@@ -16,7 +16,7 @@ namespace free
 	public class class_jchshch2 : System.Web.UI.Page
 	{
 		protected System.Web.UI.WebControls.Button Button1;
-		protected System.Web.UI.WebControls.Button heihei;
+		protected System.Web.UI.WebControls.Button luruneirong;
 		protected System.Web.UI.WebControls.Button Button2;
 		protected System.Web.UI.WebControls.Label tishi;
 		protected System.Web.UI.WebControls.Button Button3;
@@ -84,7 +84,7 @@ namespace free
 		private void InitializeComponent()
 		{    
 			this.Button1.Click += new System.EventHandler(this.Button1_Click);
-			this.heihei.Click += new System.EventHandler(this.heihei_Click);
+			this.luruneirong.Click += new System.EventHandler(this.luruneirong_Click);
 			this.Button2.Click += new System.EventHandler(this.Button2_Click);
 			this.Button4.ServerClick += new System.EventHandler(this.Button4_ServerClick);
 			this.Load += new System.EventHandler(this.Page_Load);
@@ -96,7 +96,7 @@ namespace free
 			 Response.Redirect("class_jchshch1.aspx");
 		}
 
-		private void heihei_Click(object sender, System.EventArgs e)
+		private void luruneirong_Click(object sender, System.EventArgs e)
 		{//跳转到录入文本页面
 			 Response.Redirect("class_jchshch2.aspx");
 		}
@@ -119,22 +119,22 @@ namespace free
 			 mycomm=new SqlCommand(str,myconn);
 			 mycomm.Parameters.Add(new SqlParameter("@shuming",this.mingcheng.SelectedValue.Trim()));
 		     Int32 num=0;
-			 bool bb=false;
+			 bool found=false;
 		     //如果有返回结果
 			 if (mycomm.ExecuteScalar()!=null)
 			    {//出入新数据前先关闭数据库
 				 num=Convert.ToInt32(mycomm.ExecuteScalar().ToString());
 			     myconn.Close();
-				 bb=true;}
+				 found=true;}
 		     else
 			    {this.tishi.Text="";
 			     //数据操作后关闭
 			     myconn.Close();
 			    }//定义SQL操作语句
-				bool jj=true;
+				bool hasPicture=true;
 				//写入照片到文件夹
-				if (tupian.Value=="")jj=false;
-				if (jj==true)  
+				if (tupian.Value=="")hasPicture=false;
+				if (hasPicture==true)  
 				{//格式为filename=文件名    path=全物理路径
 				filename=Path.GetFileName(tupian.PostedFile.FileName);
 				if (Array.IndexOf(new string[]{".jpg",".jpeg",".gif",".png",".bmp"},Path.GetExtension(filename).ToLower())<0)
@@ -149,7 +149,7 @@ namespace free
 				path="网上课堂/"+ mingcheng.SelectedValue.Trim()+ "/" + filename;
 				}
 			else path="1";
-		if (bb==true)
+		if (found==true)
 		   {str="Insert into class_zhijie(shuming_id,wenti_id,neirong,tupian) values(@shuming_id,@wenti_id,@neirong,@tupian)";   
 			//打开数据
 			myconn.Open();
@@ -174,7 +174,7 @@ namespace free
 				 myconn.Close();
 			   }
 			}finally{myconn.Close();}
-		bb=false;
+		found=false;
 		   }
 		}
 	}

@@ -28,12 +28,12 @@ namespace free
 			//打开数据库
 			 myconn.Open();
 			 //中间类 用于执行SQL语句 
-			 SqlDataAdapter mycomm=new SqlDataAdapter(str,myconn);
-			 mycomm.SelectCommand.Parameters.Add(new SqlParameter("@id",a_id));
+			 SqlDataAdapter myadapter=new SqlDataAdapter(str,myconn);
+			 myadapter.SelectCommand.Parameters.Add(new SqlParameter("@id",a_id));
 			 //将数据存储到 DataTable mytable中。
 			 DataTable mytable=new DataTable();
 			 //给SqlDataAdapter中添加表
-			 mycomm.Fill(mytable);
+			 myadapter.Fill(mytable);
 			 //命名表
 			 mytable.TableName="shuoming";
 			 //关闭数据库 

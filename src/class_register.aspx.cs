@@ -61,7 +61,7 @@ namespace free
 		{    
 			this.stu_phone.TextChanged += new System.EventHandler(this.stu_phone_TextChanged);
 			this.tijiao.Click += new System.EventHandler(this.tijiao_Click);
-			this.chongtian.Click += new System.EventHandler(this.Button4_Click);
+			this.chongtian.Click += new System.EventHandler(this.chongtian_Click);
 			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
@@ -125,7 +125,7 @@ namespace free
 			 }
 		}
 
-		private void Button4_Click(object sender, System.EventArgs e)
+		private void chongtian_Click(object sender, System.EventArgs e)
 		{
 			this.stu_sex.SelectedIndex=-1;
 			this.stu_name.Text="";
