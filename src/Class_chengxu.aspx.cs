@@ -47,20 +47,20 @@ namespace free
 					//创建资源
 					mycell=new System.Web.UI.HtmlControls.HtmlTableCell();
 					mycell.Height="20px";
-					mycell.Controls.Add(new LiteralControl("<a title='点击查看本教程概要' href='class_jiaocheng.aspx?jiaocheng_id="+t.Rows[j]["id"].ToString()+"'>"+t.Rows[j]["shuming"].ToString()+""+"</a>")); 
+					mycell.Controls.Add(new LiteralControl("<a title='点击查看本教程概要' href='class_jiaocheng.aspx?jiaocheng_id="+t.Rows[j]["id"].ToString()+"'>"+t.Rows[j]["shuming"].ToString()+"</a>")); 
 						
 					myrow.Cells.Add(mycell);
 					mycell = new System.Web.UI.HtmlControls.HtmlTableCell();
 					mycell.Height="20px";
 					mycell.Align="center";
-					mycell.Controls.Add(new LiteralControl("<a title='点击查看专家资料' href='class_zhuanjiaziliao.aspx?zhuanjia="+t.Rows[j]["zhuanjia_xingming"].ToString().Trim()+"'>"+t.Rows[j]["zhuanjia_xingming"].ToString()+""+"</a>"));
+					mycell.Controls.Add(new LiteralControl("<a title='点击查看专家资料' href='class_zhuanjiaziliao.aspx?zhuanjia="+t.Rows[j]["zhuanjia_xingming"].ToString().Trim()+"'>"+t.Rows[j]["zhuanjia_xingming"].ToString()+"</a>"));
 
 					myrow.Cells.Add(mycell);
 
 					mycell = new System.Web.UI.HtmlControls.HtmlTableCell();
 					mycell.Height="20px";
 					mycell.Align="center";
-					mycell.Controls.Add(new LiteralControl("<a href='class_wenti.aspx?jiaocheng_id="+t.Rows[j]["id"].ToString()+"'>"+"免费试学"+""+"</a>"));
+					mycell.Controls.Add(new LiteralControl("<a href='class_wenti.aspx?jiaocheng_id="+t.Rows[j]["id"].ToString()+"'>免费试学</a>"));
 					myrow.Cells.Add(mycell);
 
 
@@ -83,8 +83,7 @@ namespace free
 
 					mycell=new System.Web.UI.HtmlControls.HtmlTableCell();
 				    mycell.Height="20px";
-					mycell.Controls.Add(new LiteralControl("<a href='class_zhucegoumai.aspx'>"+"立即购买"+"</a>"));
-					myrow.Cells.Add(mycell);
+					mycell.Controls.Add(new LiteralControl("<a href='class_zhucegoumai.aspx'>立即购买</a>"));
 					myrow.Cells.Add(mycell);
 					
 					this.jiaocheng.Rows.Add(myrow);

@@ -112,14 +112,14 @@
                 "stu_city=@stu_city where stu_name=@stu_name ";
 
             mycomm = new SqlCommand(sql, myconn);
-            mycomm.Parameters.AddWithValue("@stu_email", TextBox8.Text.Trim().ToString());
+            mycomm.Parameters.AddWithValue("@stu_email", TextBox8.Text.Trim());
             mycomm.Parameters.AddWithValue("@stu_sex", RadioButtonList1.SelectedValue);
-            mycomm.Parameters.AddWithValue("@stu_phone", TextBox6.Text.Trim().ToString());
-            mycomm.Parameters.AddWithValue("@stu_qq", TextBox7.Text.Trim().ToString());
-            mycomm.Parameters.AddWithValue("@stu_address", TextBox9.Text.Trim().ToString());
-            mycomm.Parameters.AddWithValue("@stu_birthday", Convert.ToDateTime(TextBox4.Text.Trim().ToString()));
-            mycomm.Parameters.AddWithValue("@stu_idcard", TextBox3.Text.Trim().ToString());
-            mycomm.Parameters.AddWithValue("@stu_city", TextBox5.Text.Trim().ToString());
+            mycomm.Parameters.AddWithValue("@stu_phone", TextBox6.Text.Trim());
+            mycomm.Parameters.AddWithValue("@stu_qq", TextBox7.Text.Trim());
+            mycomm.Parameters.AddWithValue("@stu_address", TextBox9.Text.Trim());
+            mycomm.Parameters.AddWithValue("@stu_birthday", Convert.ToDateTime(TextBox4.Text.Trim()));
+            mycomm.Parameters.AddWithValue("@stu_idcard", TextBox3.Text.Trim());
+            mycomm.Parameters.AddWithValue("@stu_city", TextBox5.Text.Trim());
             mycomm.Parameters.AddWithValue("@stu_name", Request.Cookies["free_xueyuan"].Value.ToString());
             if (mycomm.ExecuteNonQuery() == 1)
             {

@@ -76,9 +76,9 @@ namespace MibeRo
 			SqlCommand mycomm=new SqlCommand(mysql,myconn);
 		
 			mycomm.Parameters.Add(new SqlParameter("@yonghuming", SqlDbType.Char,20));
-			mycomm.Parameters["@yonghuming"].Value=yonghuming.Value.ToString();
+			mycomm.Parameters["@yonghuming"].Value=yonghuming.Value;
 			mycomm.Parameters.Add(new SqlParameter("@yonghumima", SqlDbType.Char,20));
-			mycomm.Parameters["@yonghumima"].Value=yonghumima.Value.ToString();
+			mycomm.Parameters["@yonghumima"].Value=yonghumima.Value;
 			
 			
 			try
@@ -86,8 +86,8 @@ namespace MibeRo
 
 				SqlDataReader myreader=mycomm.ExecuteReader();
 				myreader.Read();
-				Session["free_quanxian"]=myreader.GetString(2).ToString().Trim();	
-				Session["free_admin"]=myreader.GetString(0).ToString().Trim();
+				Session["free_quanxian"]=myreader.GetString(2).Trim();	
+				Session["free_admin"]=myreader.GetString(0).Trim();
 				Response.Redirect("class_guanli.aspx");
 				myreader.Close();
 				myconn.Close();

@@ -69,17 +69,17 @@ namespace free.admin {
 			SqlCommand mycomm=new SqlCommand(mysql,myconn);
 		
 			mycomm.Parameters.Add(new SqlParameter("@yonghuming", SqlDbType.Char,20));
-			mycomm.Parameters["@yonghuming"].Value=yonghuming.Value.ToString();
+			mycomm.Parameters["@yonghuming"].Value=yonghuming.Value;
 			mycomm.Parameters.Add(new SqlParameter("@yonghumima", SqlDbType.Char,20));
-			mycomm.Parameters["@yonghumima"].Value=yonghumima.Value.ToString();
+			mycomm.Parameters["@yonghumima"].Value=yonghumima.Value;
 
 			try
 			{
 
 				SqlDataReader myreader=mycomm.ExecuteReader();
 				myreader.Read();
-				Session["free_quanxian"]=myreader.GetString(2).ToString().Trim();	
-				Session["free_admin"]=myreader.GetString(0).ToString().Trim();
+				Session["free_quanxian"]=myreader.GetString(2).Trim();	
+				Session["free_admin"]=myreader.GetString(0).Trim();
 				Response.Redirect("default.aspx");
 				myreader.Close();
 				myconn.Close();
